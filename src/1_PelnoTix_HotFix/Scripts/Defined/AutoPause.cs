@@ -1,0 +1,21 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class AutoPause : MonoBehaviour
+{
+    private GameObject pause;
+    private GameObject temp;
+
+    private void Start()
+    {
+        pause = Resources.Load<GameObject>("Others/UI Pause");
+    }
+
+    private void OnApplicationPause()
+    {
+        if(temp == null && GameControl.enemyTimer > 0 && GameControl.crystalHP == 1 && Time.timeScale != 0)
+        {
+            temp = Instantiate(pause, transform.position, Quaternion.identity) as GameObject;
+        }
+    }
+}

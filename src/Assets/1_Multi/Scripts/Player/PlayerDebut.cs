@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+public class PlayerDebut : MonoBehaviour {
+	private CircleCollider2D cirlceCollider2D;
+	private TweenPosition debutTween;
+	public GameObject debutParticle;
+	
+	private IEnumerator Start(){
+		cirlceCollider2D = GetComponent<CircleCollider2D>();
+		debutTween = GetComponent<TweenPosition>();
+		yield return new WaitForSeconds(debutTween.duration + debutTween.delay - 0.05f);
+		cirlceCollider2D.enabled = true;
+		debutParticle.SetActive(true);
+		FeedbackControl.shakeCamera = 3;
+		MusicControl.seCall = 2;
+		Destroy(GetComponent("TweenPosition"));
+		Destroy(GetComponent("PlayerDebut"));
+	}
+
+}

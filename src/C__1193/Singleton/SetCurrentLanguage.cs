@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetCurrentLanguage : MonoBehaviour
+{
+	void OnClick ()
+	{
+		LocalizationInit.ChangeLanguage(name);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UnlockAchievements : MonoBehaviour
+{
+	public string id;
+
+	void Start()
+	{
+		GPSManager.Instance.UnlockAchievement(id);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class iService : CloudLoadVersion
+{
+	void Awake ()
+	{
+		Destroy(this);
+	}
+}

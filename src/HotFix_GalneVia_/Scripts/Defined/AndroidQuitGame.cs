@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AndroidQuitGame : MonoBehaviour
+{
+    private void OnClick()
+    {
+        Application.Quit();
+    }
+}

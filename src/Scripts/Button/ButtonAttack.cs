@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ButtonAttack : MonoBehaviour
+{
+    bool keepPress;
+
+    void Update()
+    {
+        GameControl.playerAttack = keepPress;
+    }
+
+	void OnPress(bool press)
+	{
+        keepPress = press;
+    }
+}

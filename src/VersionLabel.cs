@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VersionLabel : MonoBehaviour
+{
+    void Start()
+    {
+        GetComponent<UILabel>().text = MobileNative.appVersion;
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class NGUIPaltformLabel : MonoBehaviour
+{
+    public string en_US_Android;
+    public string zh_TW_Android;
+    public string zh_CN_Android;
+
+    public string en_US_iOS;
+    public string zh_TW_iOS;
+    public string zh_CN_iOS;
+
+    UILabel label;
+
+    void Start()
+    {
+        label = GetComponent<UILabel>();
+    }
+
+    void Update()
+    {
+        if (PlayerPrefs.GetString("CurrentLanguage") == "en_US") //English
+        {
+            label.text = en_US_Android.Replace("@", "\n");
+        }
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_TW") //繁体中文
+        {
+            label.text = zh_TW_Android.Replace("@", "\n");
+        }
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_CN") //简体中文
+        {
+            label.text = zh_CN_Android.Replace("@", "\n");
+        }
+    }
+}

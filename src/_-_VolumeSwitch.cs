@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class VolumeSwitch : MonoBehaviour
+{
+    public bool bgmFseT;
+    public GameObject turnOFF;
+    UISprite bg;
+
+    void Start()
+    {
+        bg = GetComponent<UISprite>();
+
+        if (bgmFseT)
+        {
+            if (MusicControl.seOFF)
+            {
+                turnOFF.SetActive(true);
+                bg.color = new Color(0.39f, 0.12f, 0.16f, 1f);
+            }
+            else
+            {
+                turnOFF.SetActive(false);
+                bg.color = new Color(1f, 0.36f, 0.45f, 1f);
+            }
+        }
+        else
+        {
+            if (MusicControl.bgmOFF)
+            {
+                turnOFF.SetActive(true);
+                bg.color = new Color(0.39f, 0.12f, 0.16f, 1f);
+            }
+            else
+            {
+                turnOFF.SetActive(false);
+                bg.color = new Color(1f, 0.36f, 0.45f, 1f);
+            }
+        }
+    }
+
+    void OnClick()
+    {
+        if (bgmFseT)
+        {
+            if (!MusicControl.seOFF)
+            {
+                MusicControl.seOFF = true;
+                PlayerPrefs.SetInt("SeMute", 1);
+                turnOFF.SetActive(true);
+                bg.color = new Color(0.39f, 0.12f, 0.16f, 1f);
+            }
+            else
+            {
+                MusicControl.seOFF = false;
+                PlayerPrefs.SetInt("SeMute", 0);
+                turnOFF.SetActive(false);
+                bg.color = new Color(1f, 0.36f, 0.45f, 1f);
+            }
+        }
+        else
+        {
+            if (!MusicControl.bgmOFF)
+            {
+                MusicControl.bgmOFF = true;
+                PlayerPrefs.SetInt("BgmMute", 1);
+                turnOFF.SetActive(true);
+                bg.color = new Color(0.39f, 0.12f, 0.16f, 1f);
+            }
+            else
+            {
+                MusicControl.bgmOFF = false;
+                PlayerPrefs.SetInt("BgmMute", 0);
+                turnOFF.SetActive(false);
+                bg.color = new Color(1f, 0.36f, 0.45f, 1f);
+            }
+        }
+    }
+}
