@@ -19,15 +19,15 @@ public class NGUIPaltformLabel : MonoBehaviour
 
     void Update()
     {
-        if (PlayerPrefs.GetString("CurrentLanguage") == "en_US") //English
+        if (PlayerPrefs.GetString("CurrentLanguage") == "en") //English
         {
             label.text = en_US_Android.Replace("@", "\n");
         }
-        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_TW") //繁体中文
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHT") //繁体中文
         {
             label.text = zh_TW_Android.Replace("@", "\n");
         }
-        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_CN") //简体中文
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHS") //简体中文
         {
             label.text = zh_CN_Android.Replace("@", "\n");
         }

@@ -13,11 +13,11 @@ public class AutoLanguageLabel : MonoBehaviour
     {
         label = GetComponent<UILabel>();
 
-        if (PlayerPrefs.GetString("CurrentLanguage") == "en_US")
+        if (PlayerPrefs.GetString("CurrentLanguage") == "en")
             label.text = en_US.Replace("@", "\n");
-        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_TW")
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHT")
             label.text = zh_TW.Replace("@", "\n");
-        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_CN")
+        else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHS")
             label.text = zh_CN.Replace("@", "\n");
     }
 
@@ -25,11 +25,11 @@ public class AutoLanguageLabel : MonoBehaviour
     {
         if (needUpdate == true)
         {
-            if (PlayerPrefs.GetString("CurrentLanguage") == "en_US")
+            if (PlayerPrefs.GetString("CurrentLanguage") == "en")
                 label.text = en_US.Replace("@", "\n");
-            else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_TW")
+            else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHT")
                 label.text = zh_TW.Replace("@", "\n");
-            else if (PlayerPrefs.GetString("CurrentLanguage") == "zh_CN")
+            else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHS")
                 label.text = zh_CN.Replace("@", "\n");
         }
     }
