@@ -57,7 +57,7 @@ public class GameQuests : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("MainQuest", PlayerPrefs.GetInt("MainQuest") + 1);
 			PlayerPrefs.SetInt("MainQuest_Progress", 0);
-			PlayerPrefs.SetInt("MsinQuest_Hint", 0);
+			PlayerPrefs.SetInt("MainQuest_Hint", 0);
 			GameControl.TimerSave();
 			DisplayContent();
 			Instantiate(Resources.Load<GameObject>("Others/UI Certificate"), new Vector2(0f, 0f), Quaternion.identity);
