@@ -101,12 +101,12 @@ public static class GameScene
         }
 
         Enemy<MinionAI01>("Minion01", 1, 0.2f, 120);
-        Enemy<MinionAI02>("Minion02", 1, 0.2f, 100).timeReady = 1;
+        Shooter(Enemy<MinionAI02>("Minion02", 1, 0.2f, 100));
         Enemy<MinionAI01>("Minion03", 2, 0.2f, 100);
         Enemy<MinionAI01>("Minion03Lv2", 3, 0.3f, 100);
         Enemy<MinionAI04>("Minion04", 2, 0.2f, 90);
         Enemy<MinionAI01>("Minion04(Small)", 1, 0.1f, 150);
-        Enemy<MinionAI05>("Minion05", 2, 0.3f, 90);
+        Shooter(Enemy<MinionAI05>("Minion05", 2, 0.3f, 90));
         GameObject minion06 = Enemy<MinionAI06>("Minion06", 2, 0.3f, 90).gameObject;
         minion06.AddComponent<TweenColor>().enabled = false;
         minion06.AddComponent<BoxCollider2D>();
@@ -121,6 +121,13 @@ public static class GameScene
         boss03.destroyObj = root;
         boss03.protectedWall = Child(root, "Protected Wall");
         EngineHost.Register("Enemy/Boss03", root);
+    }
+
+    // A shooter waits, then rushes and freezes the guardian it hits.
+    static void Shooter(MinionBase minion)
+    {
+        minion.timeReady = 1;
+        minion.timeFreezing = 2;
     }
 
     static GameObject Ui(string name)

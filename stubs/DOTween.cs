@@ -11,6 +11,7 @@ namespace DG.Tweening
 
 		public static void DOScale(this Transform t, Vector3 endValue, float duration)
 		{
+			if (t == null) return; // as DOTween's safe mode: a tween without a target is dropped
 			Vector3 from = t.localScale, last = from;
 			Run(t, duration, k => { Vector3 v = from + (endValue - from) * k; t.localScale += v - last; last = v; if (k >= 1) t.localScale = Snap(t.localScale, endValue); });
 		}
@@ -28,6 +29,7 @@ namespace DG.Tweening
 		// Each frame swaps the last random offset for a new one; at the end the offset is taken away (back to the start).
 		static void Shake(Transform t, float duration, float strength, bool fadeOut, bool scale)
 		{
+			if (t == null) return;
 			Vector3 start = scale ? t.localScale : t.localPosition, off = Vector3.zero;
 			Run(t, duration, k =>
 			{
