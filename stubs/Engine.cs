@@ -180,7 +180,7 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
+			EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, next = Time.exactTime + time, rate = repeatRate });
 		}
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
