@@ -90,6 +90,7 @@ public static class GameScene
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<CircleCollider2D>().radius = 0.7f;
         player.AddComponent<PlayerControl>();
+        player.AddComponent<RestartCleaner>(); // the guardian goes when the round ends
         EngineHost.Register("Player/Player1", player);
 
         for (int i = 1; i <= 2; i++)
@@ -178,6 +179,7 @@ public static class GameScene
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<CircleCollider2D>();
         go.AddComponent<ParticleSystem>();
+        go.AddComponent<RestartCleaner>();
         T minion = go.AddComponent<T>();
         minion.hp = hp;
         minion.damage = damage;
@@ -188,6 +190,7 @@ public static class GameScene
     }
 
     static HashSet<(Object, Object)> touching = new HashSet<(Object, Object)>();
+    static GameScene() { EngineHost.resetting += () => touching.Clear(); }
 
     // What the physics would report: enemies touching the guardian or the crystal, diamonds reaching the guardian.
     public static void Touches()
