@@ -74,7 +74,6 @@ namespace UnityEngine
 			active = value;
 			if (value && inScene) EngineHost.AwakeTree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component Add(Type type)
 		{
@@ -124,7 +123,6 @@ namespace UnityEngine
 			return found.FirstOrDefault();
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return EngineHost.Live().FirstOrDefault(g => g.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 	}
 
 	public class Component : Object
@@ -138,14 +136,12 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class YieldInstruction { }
@@ -184,7 +180,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.owner == this && i.method == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

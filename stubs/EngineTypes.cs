@@ -255,18 +255,18 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Force }
 
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
-			velocity += mode == ForceMode2D.Force ? force * EngineHost.frameTime : force;
+			velocity += force * EngineHost.frameTime;
 		}
 	}
 
-	public class Collider2D : Behaviour { public bool isTrigger; }
+	public class Collider2D : Behaviour { }
 	public class BoxCollider2D : Collider2D { }
 	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 	public class BoxCollider : Behaviour { }

@@ -8,14 +8,14 @@ public static class MobileNative
 	public const string appVersion = "1.0.0";
 
 	/// <summary>Host side: the open dialog (null when none) and its buttons by label; the last line written.</summary>
-	public static string alertTitle, alertMessage, last;
+	public static string alertTitle, last;
 	static readonly List<(string label, Action action)> buttons = new List<(string, Action)>();
 	static MobileNative() { EngineHost.resetting += () => { Close(); last = null; }; }
 
 	public static void Alert(string title, string message, string button1 = "OK", Action action1 = null, string button2 = null, Action action2 = null, string button3 = null, Action action3 = null)
 	{
 		Close();
-		alertTitle = title; alertMessage = message;
+		alertTitle = title;
 		buttons.Add((button1, action1));
 		if (button2 != null) buttons.Add((button2, action2));
 		if (button3 != null) buttons.Add((button3, action3));
@@ -33,7 +33,7 @@ public static class MobileNative
 		return true;
 	}
 
-	static void Close() { alertTitle = alertMessage = null; buttons.Clear(); }
+	static void Close() { alertTitle = null; buttons.Clear(); }
 	static void Write(string line) { last = line; Debug.Log(line); }
 
 	public static void ShowLoading() { Write("ShowLoading"); }
