@@ -186,18 +186,34 @@ public class ServiceTests : GameTest
         var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
         typeof(GetTextData).GetField("textKey", flags).SetValue(data, "RateApp_Title");
         typeof(GetTextData).GetField("needUpdate", flags).SetValue(data, true);
+        var auto = Make<UILabel>().gameObject.AddComponent<AutoLanguageLabel>();
+        (auto.needUpdate, auto.en_US, auto.zh_TW) = (true, "Music", "音樂");
         Run(1);
-        Assert.Equal(("Main BGM", "Rate us"), (music.bgmAudioSource.clip.name, text.text));
+        Assert.Equal(("Main BGM", "Rate us", "Music"), (music.bgmAudioSource.clip.name, text.text, auto.GetComponent<UILabel>().text));
 
         Click(bgm);
         Click(sfx);
         Click(Make<SetCurrentLanguage>("zh-CHT"));
         Step();
         Assert.Null(music.bgmAudioSource.clip);
-        Assert.Equal(("boom", "為我們評分"), (music.seAudioSource.lastOneShot.name, text.text));
+        Assert.Equal(("boom", "為我們評分", "音樂"), (music.seAudioSource.lastOneShot.name, text.text, auto.GetComponent<UILabel>().text));
         MusicControl.bgmOFF = false; // the next start reads it back
         Game();
         Assert.True(MusicControl.bgmOFF);
+    }
+
+    [Theory]
+    [InlineData("en")]
+    [InlineData("zh-CHT")]
+    [InlineData("zh-CHS")]
+    public void LocalizationInit_AnswersTheKeysTheGameBuildsInEachLanguage(string code)
+    {
+        PlayerPrefs.SetString("CurrentLanguage", code);
+        Make<LocalizationInit>();
+        Step();
+        foreach (string key in new[] { "Store_Description_6", "Guardian_Description_12", "Rune_Description_lock_10", "Rune_Description_unlock_11",
+            "Rune_Description_unlock_6_1", "Quest_Description_10", "Quest_Description_Main_6", "GameOver_Review_4", "GameOverReward_Label_x5", "RateApp_No" })
+            Assert.False(string.IsNullOrEmpty(LocalizationInit.TextData(key)), key);
     }
 
     // A start of GPSManager that finds the cloud save asks with this dialog.
