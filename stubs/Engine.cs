@@ -37,7 +37,7 @@ namespace UnityEngine
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return EngineHost.Live().SelectMany(g => g.components).OfType<T>().Where(c => c != null).ToArray();
+			return EngineHost.Live().SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -246,7 +246,7 @@ namespace UnityEngine
 			StartNew();
 			if (Time.timeScale > 0)
 				foreach (MonoBehaviour b in live) if (Runs(b)) Call(b, "FixedUpdate", null);
-			foreach (Rigidbody2D body in Live().SelectMany(g => g.components).OfType<Rigidbody2D>().ToArray())
+			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
 				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
 			foreach (MonoBehaviour b in live) if (Runs(b)) Call(b, "Update", null);
 			foreach (Invocation i in invokes.ToArray())
@@ -278,7 +278,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.inScene && g.activeInHierarchy).ToArray(); }
 
-		static MonoBehaviour[] Behaviours() { return Live().SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray(); }
+		static MonoBehaviour[] Behaviours() { return Object.FindObjectsOfType<MonoBehaviour>(); }
 
 		static void Resume(Func<Coroutine, bool> which)
 		{
