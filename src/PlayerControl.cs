@@ -60,12 +60,6 @@ public class PlayerControl : MonoBehaviour {
 		comboLv3 = Resources.Load<GameObject> ("Player/Skill/Combo_Lv3");
 
 		// m: Skill Effect
-		if (name == "Player10(Clone)") {
-			skillParticle_1 = Resources.Load<GameObject> ("Player/Skill/Skill10");
-			damageTemp = setDamage;
-			rushTimeTemp = setRushTime;
-		}
-
 		if (name == "Player11(Clone)") {
 			skillParticle_1 = Resources.Load<GameObject> ("Player/Skill/Skill11");
 			skillParticle_2 = Resources.Load<GameObject> ("Player/Skill/Skill11Effect");
@@ -84,6 +78,12 @@ public class PlayerControl : MonoBehaviour {
 		if(PlayerPrefs.GetInt("RuneA") == 5) {
 			runeSpeed = setRushStrength * PlayerPrefs.GetInt("RuneSpeed") * 0.02f;
 			setRushStrength = setRushStrength + runeSpeed;
+		}
+
+		if (name == "Player10(Clone)") {
+			skillParticle_1 = Resources.Load<GameObject> ("Player/Skill/Skill10");
+			damageTemp = setDamage;
+			rushTimeTemp = setRushTime;
 		}
 
 		rushStrInitial = setRushStrength;

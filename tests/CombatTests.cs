@@ -125,6 +125,27 @@ public class CombatTests : GameTest
     }
 
     [Fact]
+    public void PlayerControl_Guardian10KeepsThePowerRuneAndItsSpecialDoublesItForOneRush()
+    {
+        PlayerPrefs.SetInt("RuneA", 4);
+        PlayerPrefs.SetInt("RunePower", 4);
+        PlayerPrefs.SetInt("Skill_10", 9); // a special on 30% of the rushes
+        Random.InitState(1);
+        Scene();
+        Guardian(10);
+        PlayerControl p = Round(10);
+        var seen = new List<float>();
+        for (int i = 0; i < 12; i++)
+        {
+            Rush(new Vector3(0, 3, 0));
+            seen.Add((float)System.Math.Round(p.setDamage, 2));
+            EngineHost.Run(0.5f);
+            p.transform.position = Vector3.zero;
+        }
+        Assert.Equal(new[] { 1.2f, 2.4f }, seen.Distinct().OrderBy(d => d)); // plain rushes and specials
+    }
+
+    [Fact]
     public void Job05_HitsRaiseTheComboAndItsLevelAndItDecaysAfter3s()
     {
         PlayerPrefs.SetInt("Quest_1", 10);
