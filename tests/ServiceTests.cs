@@ -380,7 +380,11 @@ public class ServiceTests : GameTest
         var style = Make<UISprite>().gameObject.AddComponent<ChangeStyle>();
         (style.isUISprite, style.style_3) = (true, new Color(1, 0, 0, 1));
         (GameControl.enemyTimer, GameControl.colorStyle) = (0, 3);
+        var upright = Make<AutoRotationFixed>();
+        upright.fixedTarget = new GameObject("Turned").transform;
+        upright.fixedTarget.rotation = Quaternion.Euler(0, 0, 30);
         Step();
+        Assert.Equal(1, (upright.transform.rotation * upright.fixedTarget.rotation).w, 4);
 
         foreach (Component button in new Component[] { call, hide, close, once, Button<GameCheat>() }) Click(button);
         Assert.False(once.GetComponent<BoxCollider2D>().enabled);

@@ -6,6 +6,6 @@ public class AutoRotationFixed : MonoBehaviour
 
     private void FixedUpdate()
     {
-        transform.rotation = Quaternion.Euler(-fixedTarget.rotation.x, -fixedTarget.rotation.y, -fixedTarget.rotation.z);
+        transform.rotation = Quaternion.Inverse(fixedTarget.rotation);
     }
 }
