@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using UnityEngine.Serialization;
 
 public class PlayerControl : MonoBehaviour {
 	
@@ -43,7 +44,7 @@ public class PlayerControl : MonoBehaviour {
 	private float damageTemp;
 	private float rushTimeTemp;
 	private GameObject skillParticle_1;
-	public bool c8763;
+	[FormerlySerializedAs("c8763")] public bool skill12Active;
 	private GameObject skillParticle_2;
 
 	// Use this for initialization
@@ -151,7 +152,7 @@ public class PlayerControl : MonoBehaviour {
 					rushParticle.enableEmission = true;
 				}
 
-				if (name == "Player12(Clone)" && c8763 == false) {
+				if (name == "Player12(Clone)" && skill12Active == false) {
 					Instantiate (skillParticle_1, transform.position, Quaternion.identity);
 				}						
 

@@ -1,8 +1,9 @@
 using UnityEngine;
+using UnityEngine.Serialization;
 
 public class VolumeSwitch : MonoBehaviour
 {
-    public bool bgmFseT;
+    [FormerlySerializedAs("bgmFseT")] public bool isSE;
     public GameObject turnOFF;
     UISprite bg;
 
@@ -10,7 +11,7 @@ public class VolumeSwitch : MonoBehaviour
     {
         bg = GetComponent<UISprite>();
 
-        if (bgmFseT)
+        if (isSE)
         {
             if (MusicControl.seOFF)
             {
@@ -40,7 +41,7 @@ public class VolumeSwitch : MonoBehaviour
 
     void OnClick()
     {
-        if (bgmFseT)
+        if (isSE)
         {
             if (!MusicControl.seOFF)
             {

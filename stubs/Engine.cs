@@ -429,3 +429,8 @@ namespace UnityEngine
 		}
 	}
 }
+
+namespace UnityEngine.Serialization
+{
+	[AttributeUsage(AttributeTargets.Field)] public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+}

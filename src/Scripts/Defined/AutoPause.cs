@@ -4,7 +4,7 @@ using DG.Tweening;
 public class AutoPause : MonoBehaviour
 {
     private GameObject pause;
-    private GameObject temp;
+    private GameObject pauseTemp;
 
     private void Start()
     {
@@ -13,9 +13,9 @@ public class AutoPause : MonoBehaviour
 
     private void OnApplicationPause()
     {
-        if(temp == null && GameControl.enemyTimer > 0 && GameControl.crystalHP == 1 && Time.timeScale != 0)
+        if(pauseTemp == null && GameControl.enemyTimer > 0 && GameControl.crystalHP == 1 && Time.timeScale != 0)
         {
-            temp = Instantiate(pause, transform.position, Quaternion.identity) as GameObject;
+            pauseTemp = Instantiate(pause, transform.position, Quaternion.identity) as GameObject;
         }
     }
 }

@@ -1,22 +1,23 @@
 using UnityEngine;
+using UnityEngine.Serialization;
 
 public class ChronosSkill : MonoBehaviour {
-	public CameraFilterPack_TV_Old_Movie oMove;
-	public CameraFilterPack_Distortion_Dream dDream;
+	[FormerlySerializedAs("oMove")] public CameraFilterPack_TV_Old_Movie oldMovie;
+	[FormerlySerializedAs("dDream")] public CameraFilterPack_Distortion_Dream distortionDream;
 	public bool skillON;
 
 	// Update is called once per frame
 	void Update () {
 		if (skillON)
 		{
-			oMove.enabled = true;
-			dDream.enabled = true;
+			oldMovie.enabled = true;
+			distortionDream.enabled = true;
 			
 		}
 		else 
 		{
-			oMove.enabled = false;
-			dDream.enabled = false;
+			oldMovie.enabled = false;
+			distortionDream.enabled = false;
 		}
 	}
 }

@@ -2,15 +2,15 @@ using UnityEngine;
 using System.Collections;
 
 public class PlayerDebut : MonoBehaviour {
-	private CircleCollider2D cirlceCollider2D;
+	private CircleCollider2D circleCollider2D;
 	private TweenPosition debutTween;
 	public GameObject debutParticle;
 	
 	private IEnumerator Start(){
-		cirlceCollider2D = GetComponent<CircleCollider2D>();
+		circleCollider2D = GetComponent<CircleCollider2D>();
 		debutTween = GetComponent<TweenPosition>();
 		yield return new WaitForSeconds(debutTween.duration + debutTween.delay - 0.05f);
-		cirlceCollider2D.enabled = true;
+		circleCollider2D.enabled = true;
 		debutParticle.SetActive(true);
 		FeedbackControl.shakeCamera = 3;
 		MusicControl.seCall = 2;

@@ -99,7 +99,7 @@ public class PlayerSkill : MonoBehaviour {
 				Instantiate(creatSomething2, player.transform.position, Quaternion.identity);
 			}
 			if(setPlayerNumber == 12){
-				StartCoroutine(C8763());
+				StartCoroutine(ActivateSkill12());
 			}
 		}
 		isReady = false;
@@ -116,9 +116,9 @@ public class PlayerSkill : MonoBehaviour {
 		Time.timeScale = 1;
 	}
 	
-	private IEnumerator C8763(){
-		player.GetComponent<PlayerControl>().c8763 = true;
+	private IEnumerator ActivateSkill12(){
+		player.GetComponent<PlayerControl>().skill12Active = true;
 		yield return new WaitForSeconds(12);
-		player.GetComponent<PlayerControl>().c8763 = false;
+		player.GetComponent<PlayerControl>().skill12Active = false;
 	}
 }

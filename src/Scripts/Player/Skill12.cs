@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class Skill12 : MonoBehaviour {
-	private Vector2 v2;
+	private Vector2 direction;
 	
 	private void Start(){
-		v2 = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().rushDirection;
-		transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(v2.y, v2.x) * Mathf.Rad2Deg);
+		direction = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().rushDirection;
+		transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
 	}
 }

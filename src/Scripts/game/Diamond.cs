@@ -13,7 +13,7 @@ public class Diamond : MonoBehaviour
     float attractTime;
     Transform player;
     float dis;
-    Vector2 v2;
+    Vector2 scatterPosition;
     float motionTime;
     float randomX;
     float randomY;
@@ -66,7 +66,7 @@ public class Diamond : MonoBehaviour
             randomY = -3.9f;
         }
         
-        v2 = new Vector2(randomX, randomY);
+        scatterPosition = new Vector2(randomX, randomY);
 
         yield return new WaitForSeconds(setStartAttractTime);
 
@@ -97,8 +97,8 @@ public class Diamond : MonoBehaviour
             {
                 motionTime += Time.deltaTime * 0.5f;
                 
-                transform.position = new Vector2(Mathf.Lerp(transform.position.x, v2.x, motionTime),
-                                                 Mathf.Lerp(transform.position.y, v2.y, motionTime));
+                transform.position = new Vector2(Mathf.Lerp(transform.position.x, scatterPosition.x, motionTime),
+                                                 Mathf.Lerp(transform.position.y, scatterPosition.y, motionTime));
             }
         }
         else

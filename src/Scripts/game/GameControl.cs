@@ -352,33 +352,33 @@ public class GameControl : MonoBehaviour
         playerTemp.transform.position = new Vector2(0, 6);
     }
 
-    public static void CallRune(Vector2 v2)
+    public static void CallRune(Vector2 position)
     {
         if(callRune && Random.Range(0, 5) == 0)
         {
             if(PlayerPrefs.GetInt("RuneB") == 1)
             {
-                Instantiate(laser, v2, Quaternion.identity); //激光
+                Instantiate(laser, position, Quaternion.identity); //激光
                 callRuneNeedSec = 80 - 5 * PlayerPrefs.GetInt("RuneLaser");
             }
             else if(PlayerPrefs.GetInt("RuneB") == 2)
             {
-                Instantiate(electric, v2, Quaternion.identity); //電球
+                Instantiate(electric, position, Quaternion.identity); //電球
                 callRuneNeedSec = 60 - 5 * PlayerPrefs.GetInt("RuneElectric");
             }
             else if (PlayerPrefs.GetInt("RuneB") == 3)
             {
-                Instantiate(sword, v2, Quaternion.identity); //光劍
+                Instantiate(sword, position, Quaternion.identity); //光劍
                 callRuneNeedSec = 95 - 5 * PlayerPrefs.GetInt("RuneSword");
             }
             else if (PlayerPrefs.GetInt("RuneB") == 4)
             {
-                Instantiate(shield, v2, Quaternion.identity); //盾牌
+                Instantiate(shield, position, Quaternion.identity); //盾牌
                 callRuneNeedSec = 80 - 5 * PlayerPrefs.GetInt("RuneShield");
             }
             else if (PlayerPrefs.GetInt("RuneB") == 5)
             {
-                Instantiate(shockwave, v2, Quaternion.identity); //震波
+                Instantiate(shockwave, position, Quaternion.identity); //震波
                 callRuneNeedSec = 80 - 5 * PlayerPrefs.GetInt("RuneShockwave");
             }
             

@@ -25,7 +25,7 @@ public class BossAI01 : MinionBase {
 	GameObject attackTemp04;
 	GameObject attackTemp05;
 
-	Vector2[] attackObjVector3 = new Vector2[5];
+	Vector2[] attackTargets = new Vector2[5];
 
 	void Start () 
 	{
@@ -40,7 +40,7 @@ public class BossAI01 : MinionBase {
 		{
 			case StateType.ClearArea:
 				ClearArea();
-				RandomVector3();
+				RandomTargets();
 				State = StateType.Attack;
 				break;
 
@@ -81,11 +81,11 @@ public class BossAI01 : MinionBase {
 		restParticle.enableEmission = false;
 	}
 
-	void RandomVector3()
+	void RandomTargets()
 	{
 		for(int i = 0 ; i < 5 ; i++)
 		{
-			attackObjVector3[i] = new Vector2(Random.Range(-2.4f, 2.4f), Random.Range(0.5f, 3.0f));
+			attackTargets[i] = new Vector2(Random.Range(-2.4f, 2.4f), Random.Range(0.5f, 3.0f));
 		}
 	}
 
@@ -100,8 +100,8 @@ public class BossAI01 : MinionBase {
 				attackTemp01 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
-			attackTemp01.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackObjVector3[0].x, (timer - 1.00f)*4),
-				Mathf.Lerp(transform.position.y, attackObjVector3[0].y, (timer - 1.00f)*4));
+			attackTemp01.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[0].x, (timer - 1.00f)*4),
+				Mathf.Lerp(transform.position.y, attackTargets[0].y, (timer - 1.00f)*4));
 		}
 
 		if(timer >= 1.25f && Time.timeScale != 0)
@@ -111,8 +111,8 @@ public class BossAI01 : MinionBase {
 				attackTemp02 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
-			attackTemp02.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackObjVector3[1].x, (timer - 1.25f)*4),
-				Mathf.Lerp(transform.position.y, attackObjVector3[1].y, (timer - 1.25f)*4));
+			attackTemp02.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[1].x, (timer - 1.25f)*4),
+				Mathf.Lerp(transform.position.y, attackTargets[1].y, (timer - 1.25f)*4));
 		}
 
 		if(timer >= 1.50f && Time.timeScale != 0)
@@ -122,8 +122,8 @@ public class BossAI01 : MinionBase {
 				attackTemp03 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
-			attackTemp03.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackObjVector3[2].x, (timer - 1.50f)*4),
-				Mathf.Lerp(transform.position.y, attackObjVector3[2].y, (timer - 1.50f)*4));
+			attackTemp03.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[2].x, (timer - 1.50f)*4),
+				Mathf.Lerp(transform.position.y, attackTargets[2].y, (timer - 1.50f)*4));
 		}
 
 		if(timer >= 1.75f && Time.timeScale != 0)
@@ -133,8 +133,8 @@ public class BossAI01 : MinionBase {
 				attackTemp04 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
-			attackTemp04.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackObjVector3[3].x, (timer - 1.75f)*4),
-				Mathf.Lerp(transform.position.y, attackObjVector3[3].y, (timer - 1.75f)*4));
+			attackTemp04.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[3].x, (timer - 1.75f)*4),
+				Mathf.Lerp(transform.position.y, attackTargets[3].y, (timer - 1.75f)*4));
 		}
 
 		if(timer >= 2.00f && Time.timeScale != 0)
@@ -144,8 +144,8 @@ public class BossAI01 : MinionBase {
 				attackTemp05 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
-			attackTemp05.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackObjVector3[4].x, (timer - 2.00f)*4),
-				Mathf.Lerp(transform.position.y, attackObjVector3[4].y, (timer - 2.00f)*4));
+			attackTemp05.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[4].x, (timer - 2.00f)*4),
+				Mathf.Lerp(transform.position.y, attackTargets[4].y, (timer - 2.00f)*4));
 		}
 	}
 
