@@ -53,7 +53,7 @@ public class EnemyLair : MonoBehaviour
         {
             if (GameControl.enemyTimer == bossSec[i])
             {
-                boss = Instantiate(Resources.Load<GameObject>("Enemy/Boss0" + (i + 1)), new Vector2(0, 4), Quaternion.identity) as GameObject;
+                boss = Instantiate(Resources.Load<GameObject>("Enemy/Boss0" + (i + 1)), new Vector2(0, 4), Quaternion.identity);
                 GameControl.noDiamond = true;
                 MusicControl.seCall = 19;
                 return;

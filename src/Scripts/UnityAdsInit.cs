@@ -10,13 +10,9 @@ public class UnityAdsInit : MonoBehaviour
 
     void Start()
     {
-        string gameId = null;
-
-        gameId = androidGameId;
-
         if (Advertisement.isSupported && !Advertisement.isInitialized)
         {
-            Advertisement.Initialize(gameId, testMode);
+            Advertisement.Initialize(androidGameId, testMode);
         }
     }
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class AndroidBackButton : MonoBehaviour
 {
-    private GameObject uiTemp;
-
     public static int backButtonMode;
 
     private void Update()
@@ -16,73 +14,62 @@ public class AndroidBackButton : MonoBehaviour
             if (backButtonMode == -1)
             {
                 backButtonMode = 0;
-                uiTemp = GameObject.Find("/UI Root/UI Quit(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Quit(Clone)"));
             }
             else if (backButtonMode == 0)
             {
                 backButtonMode = -1;
-                uiTemp = Instantiate(Resources.Load<GameObject>("Others/UI Quit"), transform.position, Quaternion.identity);
+                Instantiate(Resources.Load<GameObject>("Others/UI Quit"), transform.position, Quaternion.identity);
             }
             else if (backButtonMode == 1)
             {
                 backButtonMode = 0;
-                uiTemp = GameObject.Find("/UI Root/UI Store(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Store(Clone)"));
             }
             else if (backButtonMode == 2)
             {
                 backButtonMode = 0;
-                uiTemp = GameObject.Find("/UI Root/UI Language(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Language(Clone)"));
             }
             else if (backButtonMode == 3)
             {
                 backButtonMode = 0;
-                uiTemp = GameObject.Find("/UI Root/UI Info(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Info(Clone)"));
             }
             else if (backButtonMode == 5)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Check Player(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Check Player(Clone)"));
             }
             else if (backButtonMode == 6)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Check Player Skill(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Check Player Skill(Clone)"));
             }
             else if (backButtonMode == 7)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Check Rune(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Check Rune(Clone)"));
             }
             else if (backButtonMode == 8)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Trophy(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Trophy(Clone)"));
             }
             else if (backButtonMode == 9)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Check Replay(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Check Replay(Clone)"));
             }
             else if (backButtonMode == 10)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Certificate(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Certificate(Clone)"));
             }
             else if (backButtonMode == 11)
             {
                 backButtonMode = 12;
-                uiTemp = GameObject.Find("/UI Root/UI Uncertificated(Clone)");
-                Destroy(uiTemp);
+                Destroy(GameObject.Find("/UI Root/UI Uncertificated(Clone)"));
             }
             else if (backButtonMode == 12)
             {

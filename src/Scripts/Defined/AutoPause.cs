@@ -15,7 +15,7 @@ public class AutoPause : MonoBehaviour
     {
         if(pauseTemp == null && GameControl.enemyTimer > 0 && GameControl.crystalHP == 1 && Time.timeScale != 0)
         {
-            pauseTemp = Instantiate(pause, transform.position, Quaternion.identity) as GameObject;
+            pauseTemp = Instantiate(pause, transform.position, Quaternion.identity);
         }
     }
 }

@@ -46,7 +46,7 @@ public class ChangePanel : MonoBehaviour
                 else if (runePanelTemp != null)
                     Destroy(runePanelTemp);
 
-                kingdomPanelTemp = Instantiate(kingdomPanel, transform.position, Quaternion.identity) as GameObject;
+                kingdomPanelTemp = Instantiate(kingdomPanel, transform.position, Quaternion.identity);
                 kingdomPanelTemp.transform.parent = transform; 
             }  
         }
@@ -63,7 +63,7 @@ public class ChangePanel : MonoBehaviour
                 else if (runePanelTemp != null)
                     Destroy(runePanelTemp);
 
-                guardianPanelTemp = Instantiate(guardianPanel, transform.position, Quaternion.identity) as GameObject;
+                guardianPanelTemp = Instantiate(guardianPanel, transform.position, Quaternion.identity);
                 guardianPanelTemp.transform.parent = transform;
             }
         }
@@ -80,7 +80,7 @@ public class ChangePanel : MonoBehaviour
                 else if (runePanelTemp != null)
                     Destroy(runePanelTemp);
 
-                questsPanelTemp = Instantiate(questsPanel, transform.position, Quaternion.identity) as GameObject;
+                questsPanelTemp = Instantiate(questsPanel, transform.position, Quaternion.identity);
                 questsPanelTemp.transform.parent = transform;
             }
         }
@@ -97,7 +97,7 @@ public class ChangePanel : MonoBehaviour
                 else if (runePanelTemp != null)
                     Destroy(runePanelTemp);
 
-                diamondPanelTemp = Instantiate(diamondPanel, transform.position, Quaternion.identity) as GameObject;
+                diamondPanelTemp = Instantiate(diamondPanel, transform.position, Quaternion.identity);
                 diamondPanelTemp.transform.parent = transform;
             }
         }
@@ -114,7 +114,7 @@ public class ChangePanel : MonoBehaviour
                 else if (diamondPanelTemp != null)
                     Destroy(diamondPanelTemp);
 
-                runePanelTemp = Instantiate(runePanel, transform.position, Quaternion.identity) as GameObject;
+                runePanelTemp = Instantiate(runePanel, transform.position, Quaternion.identity);
                 runePanelTemp.transform.parent = transform;
             }
         }

@@ -93,10 +93,6 @@ public class GameControl : MonoBehaviour
     public static int quest_2_TimeMin;
     public static int quest_2_TimeMin_doing;
 
-    System.DateTime timeNow;
-    System.DateTime timeLast;
-    System.DateTime timeSpan;
-    
     bool pauseUnfocused;
 
     IEnumerator Start()
@@ -157,7 +153,7 @@ public class GameControl : MonoBehaviour
         shield = Resources.Load<GameObject>("Item/Shield");
         shockwave = Resources.Load<GameObject>("Item/Shockwave");
 
-        mainUITemp = Instantiate(mainUI, this.transform.position, Quaternion.identity) as GameObject;
+        mainUITemp = Instantiate(mainUI, this.transform.position, Quaternion.identity);
 
         yield return new WaitForSeconds(setMainBgmDelayTime);
 
@@ -209,7 +205,7 @@ public class GameControl : MonoBehaviour
 
         colorStyle = Random.Range(1, 14);
 
-        gameUITemp = Instantiate(gameUI, this.transform.position, Quaternion.identity) as GameObject;
+        gameUITemp = Instantiate(gameUI, this.transform.position, Quaternion.identity);
 
         yield return new WaitForEndOfFrame();
 
@@ -247,7 +243,7 @@ public class GameControl : MonoBehaviour
 
         crystal.Play(true);
 
-        mainUITemp = Instantiate(mainUI, this.transform.position, Quaternion.identity) as GameObject;
+        mainUITemp = Instantiate(mainUI, this.transform.position, Quaternion.identity);
 
         yield return new WaitForSeconds(setMainBgmDelayTime);
 
@@ -274,7 +270,7 @@ public class GameControl : MonoBehaviour
 
         crystalBroken.SetActive(true);
 
-        gameOverTemp = Instantiate(gameOver, this.transform.position, Quaternion.identity) as GameObject;
+        gameOverTemp = Instantiate(gameOver, this.transform.position, Quaternion.identity);
 
         MusicControl.bgmCall = 2;
 
@@ -347,7 +343,7 @@ public class GameControl : MonoBehaviour
     {
         player = Resources.Load<GameObject>("Player/Player" + PlayerPrefs.GetInt("CurrentPlayer"));
 
-        playerTemp = Instantiate(player, this.transform.position, Quaternion.identity) as GameObject;
+        playerTemp = Instantiate(player, this.transform.position, Quaternion.identity);
 
         playerTemp.transform.position = new Vector2(0, 6);
     }
@@ -543,10 +539,7 @@ public class GameControl : MonoBehaviour
 
     public void TimerContinue(bool isStartUp)
     {
-        timeNow = System.DateTime.Now;
-        timeLast = System.Convert.ToDateTime(PlayerPrefs.GetString("LastTime"));
-
-        System.TimeSpan timeSpan = timeNow - timeLast;
+        System.TimeSpan timeSpan = System.DateTime.Now - System.Convert.ToDateTime(PlayerPrefs.GetString("LastTime"));
 
         if (isStartUp)
         {

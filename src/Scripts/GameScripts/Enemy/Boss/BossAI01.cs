@@ -97,7 +97,7 @@ public class BossAI01 : MinionBase {
 		{
 			if(attackTemp01 == null)
 			{
-				attackTemp01 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
+				attackTemp01 = Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
 			attackTemp01.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[0].x, (timer - 1.00f)*4),
@@ -108,7 +108,7 @@ public class BossAI01 : MinionBase {
 		{
 			if(attackTemp02 == null)
 			{
-				attackTemp02 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
+				attackTemp02 = Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
 			attackTemp02.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[1].x, (timer - 1.25f)*4),
@@ -119,7 +119,7 @@ public class BossAI01 : MinionBase {
 		{
 			if(attackTemp03 == null)
 			{
-				attackTemp03 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
+				attackTemp03 = Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
 			attackTemp03.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[2].x, (timer - 1.50f)*4),
@@ -130,7 +130,7 @@ public class BossAI01 : MinionBase {
 		{
 			if(attackTemp04 == null)
 			{
-				attackTemp04 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
+				attackTemp04 = Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
 			attackTemp04.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[3].x, (timer - 1.75f)*4),
@@ -141,7 +141,7 @@ public class BossAI01 : MinionBase {
 		{
 			if(attackTemp05 == null)
 			{
-				attackTemp05 = (GameObject)Instantiate(attack, transform.position, Quaternion.identity);
+				attackTemp05 = Instantiate(attack, transform.position, Quaternion.identity);
 				Shake();
 			}
 			attackTemp05.transform.position = new Vector2(Mathf.Lerp(transform.position.x, attackTargets[4].x, (timer - 2.00f)*4),
