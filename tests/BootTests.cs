@@ -5,7 +5,7 @@ using Xunit;
 public class BootTests : GameTest
 {
     [Fact]
-    public void Job01_SplashLoadsStoryOnFirstRunThenGameAndGameControlSetsTheFirstGuardian()
+    public void SplashLoadsStoryOnFirstRunThenGameAndGameControlSetsTheFirstGuardian()
     {
         SceneManager.LoadSceneAsync("Splash");
         EngineHost.Step();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4, 5, 6, 9, 10 and 11: the rush, the combo, minion fights, diamonds, runes and skills in a round.
+// The rush, the combo, minion fights, diamonds, runes and skills in a round.
 public class CombatTests : GameTest
 {
     GameObject cam;
@@ -81,7 +81,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void Job04_AttackRushesShieldedAtTheTapAndCountsIt()
+    public void AttackRushesShieldedAtTheTapAndCountsIt()
     {
         Scene();
         Guardian(12);
@@ -146,7 +146,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void Job05_HitsRaiseTheComboAndItsLevelAndItDecaysAfter3s()
+    public void HitsRaiseTheComboAndItsLevelAndItDecaysAfter3s()
     {
         PlayerPrefs.SetInt("Quest_1", 10);
         PlayerControl p = Round();
@@ -200,7 +200,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void Job06_OnlyTheRushHurtsAMinionWhichDiesForScoreDiamondsAndQuest()
+    public void OnlyTheRushHurtsAMinionWhichDiesForScoreDiamondsAndQuest()
     {
         PlayerPrefs.SetInt("Quest_2", 3);
         Scene();
@@ -265,7 +265,7 @@ public class CombatTests : GameTest
     [InlineData(1, 0, 0, 0)] // not drawn from 1.4 away
     [InlineData(1, 0, 5, 1)] // Magnet Lv5 draws it from 0.8 + 5 × 0.16
     [InlineData(2, 1, 5, 6)] // the big diamond, doubled by the purchase
-    public void Job09_ADiamondScattersIsDrawnInAndCounts(int kind, int doubled, int magnet, int worth)
+    public void ADiamondScattersIsDrawnInAndCounts(int kind, int doubled, int magnet, int worth)
     {
         PlayerPrefs.SetInt("IAPItem_3", doubled);
         PlayerPrefs.SetInt("RuneA", 1);
@@ -291,7 +291,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void Job10_TheTriggerRuneDropsByItsCooldownAndCallsItsItem()
+    public void TheTriggerRuneDropsByItsCooldownAndCallsItsItem()
     {
         PlayerPrefs.SetInt("RuneB", 5);
         PlayerPrefs.SetInt("RuneShockwave", 2); // 80 - 5 × 2 = 70 s
@@ -321,7 +321,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void Job11_TheSkillButtonFillsAndAClickCastsInSlowMotion()
+    public void TheSkillButtonFillsAndAClickCastsInSlowMotion()
     {
         PlayerPrefs.SetInt("Skill_2", 3); // 118 s, 20 s less for guardian 2
         Scene();

@@ -3,7 +3,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2, 3, 7 and 8: a round from the start button through waves and bosses to the broken crystal.</summary>
+/// <summary>A round from the start button through waves and bosses to the broken crystal.</summary>
 public class RoundTests : GameTest
 {
     GameObject cam;
@@ -44,7 +44,7 @@ public class RoundTests : GameTest
     static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name).GetValue(o); }
 
     [Fact]
-    public void Job02_StartClearsTheLastRoundBuildsTheGameUiAndGuardianAndBackShowsTheMenu()
+    public void StartClearsTheLastRoundBuildsTheGameUiAndGuardianAndBackShowsTheMenu()
     {
         Build();
         Assert.NotNull(GameObject.Find("UI Main(Clone)"));
@@ -83,7 +83,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job03_WavesComeOnlyInARoundThenTheFirstBossAndStopWhenTheCrystalBreaks()
+    public void WavesComeOnlyInARoundThenTheFirstBossAndStopWhenTheCrystalBreaks()
     {
         Build();
         EngineHost.Run(3);
@@ -127,7 +127,7 @@ public class RoundTests : GameTest
     [InlineData(1, "Boss01Attack(Clone)", 2.1f, 10)] // the attack shows at 1 s to 2 s; attack 3 s + idle 7 s
     [InlineData(3, "Boss03AttackFire(Clone)", 0.1f, 14.5f)] // 7 s + 7.5 s
     [InlineData(4, "Boss04Gun(Clone)", 1.1f, 16.5f)] // wakes after 1 s; 8 s + 7.5 s
-    public void Job07_EachBossOpensItsAreaAttacksRestsAndItsDeathGivesTrophyAchievementAndMainQuest(int n, string attack, float attackAt, float cycle)
+    public void EachBossOpensItsAreaAttacksRestsAndItsDeathGivesTrophyAchievementAndMainQuest(int n, string attack, float attackAt, float cycle)
     {
         GameObject player = StartRound();
         PlayerPrefs.SetInt("MainQuest", n);
@@ -205,7 +205,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job08_AMinionBreakingTheCrystalEndsTheRoundAndFinalScoreSavesIt()
+    public void AMinionBreakingTheCrystalEndsTheRoundAndFinalScoreSavesIt()
     {
         Build();
         GameObject over = Resources.Load<GameObject>("Others/UI Game Over");
@@ -270,7 +270,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Issue7_ClaimingTheMainQuestResetsItsHintAndTheNextBossKillShowsItAgain()
+    public void ClaimingTheMainQuestResetsItsHintAndTheNextBossKillShowsItAgain()
     {
         Build();
         foreach (string key in new[] { "MainQuest", "MainQuest_Progress", "MainQuest_Hint" }) PlayerPrefs.SetInt(key, 1);

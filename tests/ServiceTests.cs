@@ -6,7 +6,7 @@ using Xunit;
 using static GameScene;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 17-24: gift and timers, ads, sound and language, Play Games, pause, share, camera feedback, UI helpers.</summary>
+/// <summary>Gift and timers, ads, sound and language, Play Games, pause, share, camera feedback, UI helpers.</summary>
 public class ServiceTests : GameTest
 {
     static int Pref(string key) => PlayerPrefs.GetInt(key);
@@ -43,7 +43,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job17_GiftIsReadyAfterItsMinutesAndAClickPaysAndRestartsTheWait()
+    public void GiftIsReadyAfterItsMinutesAndAClickPaysAndRestartsTheWait()
     {
         Game(); // first run: the gift is ready
         var gift = Button<ButtonGift>();
@@ -103,7 +103,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job18_RewardedVideoPaysAndLocksTheButtonForAdsMinNeedMinutes()
+    public void RewardedVideoPaysAndLocksTheButtonForAdsMinNeedMinutes()
     {
         Game(); // first run: the video is unlocked
         Make<UnityAdsInit>();
@@ -171,7 +171,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job19_MutingSticksAcrossStartsEffectsPlayByNumberAndALanguageChangesTheTexts()
+    public void MutingSticksAcrossStartsEffectsPlayByNumberAndALanguageChangesTheTexts()
     {
         var music = Make<MusicControl>();
         music.gameObject.AddComponent<LocalizationInit>();
@@ -228,7 +228,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job20_AchievementsReachPlayGamesAndTheCloudSaveLoadsBackOnALaterStart()
+    public void AchievementsReachPlayGamesAndTheCloudSaveLoadsBackOnALaterStart()
     {
         var gps = Make<GPSManager>();
         Make<UnlockAchievements>().id = "guardian";
@@ -295,7 +295,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job21_LeavingARoundPausesItAndContinueResumesAndCatchesTheTimersUp()
+    public void LeavingARoundPausesItAndContinueResumesAndCatchesTheTimersUp()
     {
         var game = Pausable();
         game.SendMessage("OnApplicationPause", true);
@@ -317,7 +317,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job22_ShareSendsTheScreenshotALinkOpensAndTheLabelShowsTheVersion()
+    public void ShareSendsTheScreenshotALinkOpensAndTheLabelShowsTheVersion()
     {
         var share = Make<NativeShare>();
         var link = Make<CallUrl>();
@@ -341,7 +341,7 @@ public class ServiceTests : GameTest
     [InlineData(2)]
     [InlineData(3)]
     [InlineData(4)]
-    public void Job23_ShakesMoveTheCameraBackTheScorePopsAndSlowMotionEnds(int level)
+    public void ShakesMoveTheCameraBackTheScorePopsAndSlowMotionEnds(int level)
     {
         var home = new Vector3(0, 0, -10);
         var cam = Make<FeedbackControl>("Main Camera").transform;
@@ -362,7 +362,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job24_UIHelpersShowHideDestroyLockAndPlaceAsTheirFieldsSay()
+    public void UIHelpersShowHideDestroyLockAndPlaceAsTheirFieldsSay()
     {
         var root = new GameObject("UI Root");
         var tip = EngineHost.Prefab("Tip");

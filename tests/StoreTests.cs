@@ -10,7 +10,7 @@ using static UnityEngine.EngineHost;
 using static UnityEngine.GameObject;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 12-16: store panels and back button, guardian, rune and diamond shops, quests.</summary>
+/// <summary>Store panels and back button, guardian, rune and diamond shops, quests.</summary>
 public class StoreTests : GameTest
 {
     const string Quests = "/UI Root/UI Store(Clone)/UI Quests(Clone)";
@@ -63,7 +63,7 @@ public class StoreTests : GameTest
     static void Escape() { PressKey(KeyCode.Escape); Step(); }
 
     [Fact]
-    public void Job12_ATabShowsItsPanelAndEscapeClosesTheDialogTheStoreThenAsksToQuit()
+    public void ATabShowsItsPanelAndEscapeClosesTheDialogTheStoreThenAsksToQuit()
     {
         ChangePanel store = Store(0, () =>
         {
@@ -121,7 +121,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void Job13_AGuardianCosts2000AndBecomesCurrentASkillLevelCosts350AndTrophiesShow()
+    public void AGuardianCosts2000AndBecomesCurrentASkillLevelCosts350AndTrophiesShow()
     {
         Prefs(("CurrentDiamond", 2400), ("CurrentPlayer", 1), ("GetPlayer_1", 1), ("Score_3", 1234), ("PlayerTrophy_3", 2));
         Store(1, GuardianShop);
@@ -186,7 +186,7 @@ public class StoreTests : GameTest
     static string Page(string name) => Find(name).GetComponent<RunePage>().uiSprite.spriteName;
 
     [Fact]
-    public void Job14_ARuneLevelCosts350ItsDetailShowsTheLevelAndItIsSelectedAsPassiveOrTrigger()
+    public void ARuneLevelCosts350ItsDetailShowsTheLevelAndItIsSelectedAsPassiveOrTrigger()
     {
         Prefs(("CurrentDiamond", 700));
         Store(4, RuneShop);
@@ -263,7 +263,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void Job15_APurchaseIsUnsuccessfulUnlessTheStoreApprovesItThenGrantsItsItemAndRestoreAsksFirst()
+    public void APurchaseIsUnsuccessfulUnlessTheStoreApprovesItThenGrantsItsItemAndRestoreAsksFirst()
     {
         Prefs(("CurrentDiamond", 100));
         Store(3, DiamondShop);
@@ -321,7 +321,7 @@ public class StoreTests : GameTest
     static string Quest(string quest) => string.Join("|", new[] { "labelContent", "labelAmount", "labelReward" }.Select(l => Text(quest + "(Clone)/" + l)));
 
     [Fact]
-    public void Job16_QuestsUnlockShowProgressPayTheirRewardWhenDoneAndTheCertificateShowsTheLevel()
+    public void QuestsUnlockShowProgressPayTheirRewardWhenDoneAndTheCertificateShowsTheLevel()
     {
         GameControl.quest_1_timeup = true; // as GameControl's first run sets it
         Store(2, QuestBoard);
