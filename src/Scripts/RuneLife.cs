@@ -4,7 +4,6 @@ public class RuneLife : MonoBehaviour {
 
 	private UISprite uiSprite;
 	private float maxHP;
-	private GameObject particle;
 	private Object particleTemp;
 	
 	// Use this for initialization
@@ -14,8 +13,7 @@ public class RuneLife : MonoBehaviour {
 			uiSprite.enabled = true;
 			
 			maxHP = PlayerPrefs.GetInt("RuneLife") * 0.5f;
-			particle = (GameObject)Resources.Load("Particle/RuneLife");
-			particleTemp = Instantiate(particle, Vector2.zero, Quaternion.identity);
+			particleTemp = Instantiate(Resources.Load("Particle/RuneLife"), Vector2.zero, Quaternion.identity);
 		}else {
 			Destroy(gameObject);
 		}
