@@ -19,17 +19,18 @@ public class NGUIPaltformLabel : MonoBehaviour
 
     void Update()
     {
+        bool iOS = Application.platform == RuntimePlatform.IPhonePlayer;
         if (PlayerPrefs.GetString("CurrentLanguage") == "en") //English
         {
-            label.text = en_US_Android.Replace("@", "\n");
+            label.text = (iOS ? en_US_iOS : en_US_Android).Replace("@", "\n");
         }
         else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHT") //繁体中文
         {
-            label.text = zh_TW_Android.Replace("@", "\n");
+            label.text = (iOS ? zh_TW_iOS : zh_TW_Android).Replace("@", "\n");
         }
         else if (PlayerPrefs.GetString("CurrentLanguage") == "zh-CHS") //简体中文
         {
-            label.text = zh_CN_Android.Replace("@", "\n");
+            label.text = (iOS ? zh_CN_iOS : zh_CN_Android).Replace("@", "\n");
         }
     }
 }

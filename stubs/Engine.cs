@@ -210,6 +210,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Time.Reset();
 			Input.Reset();
+			Application.platform = RuntimePlatform.Android;
 			Random.InitState(Environment.TickCount);
 			resetting?.Invoke();
 		}

@@ -186,7 +186,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate;
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage
 		{
 			get
