@@ -197,6 +197,10 @@ public class ServiceTests : GameTest
         Step();
         Assert.Null(music.bgmAudioSource.clip);
         Assert.Equal(("boom", "為我們評分", "音樂"), (music.seAudioSource.lastOneShot.name, text.text, auto.GetComponent<UILabel>().text));
+        var platform = Make<UILabel>().gameObject.AddComponent<NGUIPaltformLabel>();
+        (platform.zh_TW_Android, platform.zh_TW_iOS, Application.platform) = ("安卓", "蘋果", RuntimePlatform.IPhonePlayer);
+        Step();
+        Assert.Equal("蘋果", platform.GetComponent<UILabel>().text);
         MusicControl.bgmOFF = false; // the next start reads it back
         Game();
         Assert.True(MusicControl.bgmOFF);
@@ -333,6 +337,11 @@ public class ServiceTests : GameTest
         Click(share);
         Step();
         Assert.StartsWith("ShareImage: iOS:", MobileNative.last);
+        var field = typeof(NativeShare).GetField("texture", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        var first = (Texture2D)field.GetValue(share);
+        Click(share);
+        Run(0.1f);
+        Assert.True(first == null && (Texture2D)field.GetValue(share) != null); // the earlier screenshot is released
         Assert.Contains("Open URL: https://example.com/game", Output(() => Click(link)));
     }
 

@@ -18,6 +18,7 @@ public class NativeShare : MonoBehaviour
 
         if (justSquare)
         {
+            if (texture != null) Destroy(texture); // the last share's screenshot
             texture = new Texture2D(Screen.width, Screen.width);
             texture.ReadPixels(new Rect(0, (int)(Screen.height * 0.5f - Screen.width * 0.5f), Screen.width, Screen.width), 0, 0);
             texture.Apply();
